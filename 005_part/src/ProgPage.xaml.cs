@@ -163,9 +163,8 @@ namespace Шаблон
             // the target zone instead.
             b1.RenderTransform = new MatrixTransform();
             // The drop counts only when the release point lies strictly inside tt3's bounds
-            // measured from its top-left; this handler uses 190 as the limit while the other tt3
-            // handlers use 200, so a drop at X=195 passes for b5 but fails here.
-            if (e.GetPosition(tt3).X < 190 && e.GetPosition(tt3).Y < 190 && e.GetPosition(tt3).X > 0 && e.GetPosition(tt3).Y > 0)
+            // measured from its top-left.
+            if (e.GetPosition(tt3).X < 200 && e.GetPosition(tt3).Y < 200 && e.GetPosition(tt3).X > 0 && e.GetPosition(tt3).Y > 0)
             {
                 t1.Visibility = Visibility.Visible;
                 b1.Visibility = Visibility.Hidden;
@@ -186,7 +185,7 @@ namespace Шаблон
         private void MouseDragElementBehavior_DragFinished_1(object sender, MouseEventArgs e)
         {
             b2.RenderTransform = new MatrixTransform();
-            if (e.GetPosition(tt2).X < 190 && e.GetPosition(tt2).Y < 190 && e.GetPosition(tt2).X > 0 && e.GetPosition(tt2).Y > 0)
+            if (e.GetPosition(tt2).X < 200 && e.GetPosition(tt2).Y < 200 && e.GetPosition(tt2).X > 0 && e.GetPosition(tt2).Y > 0)
             {
                 t2.Visibility = Visibility.Visible;
                 b2.Visibility = Visibility.Hidden;
