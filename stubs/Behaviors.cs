@@ -13,17 +13,9 @@ using System.Windows.Media;
 namespace Behaviors
 {
     /// <summary>
-    /// A behaviour works on the one element whose Interaction.Behaviors holds it.
-    /// </summary>
-    public abstract class Behavior
-    {
-        protected internal abstract void Attach(UIElement element);
-    }
-
-    /// <summary>
     /// The behaviours of one element: adding a behaviour attaches it to that element.
     /// </summary>
-    public class BehaviorCollection : Collection<Behavior>
+    public class BehaviorCollection : Collection<MouseDragElementBehavior>
     {
         readonly UIElement owner;
 
@@ -32,7 +24,7 @@ namespace Behaviors
             this.owner = owner;
         }
 
-        protected override void InsertItem(int index, Behavior item)
+        protected override void InsertItem(int index, MouseDragElementBehavior item)
         {
             base.InsertItem(index, item);
             item.Attach(owner);
@@ -63,14 +55,14 @@ namespace Behaviors
     /// from whatever transform it has. The release raises DragFinished with the release's MouseEventArgs, whose
     /// Source is the dragged element.
     /// </summary>
-    public class MouseDragElementBehavior : Behavior
+    public class MouseDragElementBehavior
     {
         UIElement element;
         Point last;
 
         public event MouseEventHandler DragFinished;
 
-        protected internal override void Attach(UIElement element)
+        internal void Attach(UIElement element)
         {
             this.element = element;
             element.MouseLeftButtonDown += OnPress;
