@@ -37,11 +37,11 @@ namespace Шаблон
 
         private void Vector_Smart_Object5_MouseLeave(object sender, MouseEventArgs e)
         {
-            Mouse.OverrideCursor = Cursors.Arrow;
+            Mouse.OverrideCursor = null;
         }
         /// <summary>
         /// Shows the praise, plays the sound and schedules the reset only once no path in Layer_1
-        /// still has the unpainted colour.
+        /// still has the unpainted colour, and only if the praise is not already showing.
         /// </summary>
         void ch1()
         {
@@ -63,7 +63,7 @@ namespace Шаблон
                     }
                 }
             }
-            if (b)
+            if (b && Молодец.Visibility != Visibility.Visible)
             {
                 Молодец.Visibility = Visibility.Visible;
                 // SoundPlayer.Play returns at once and plays asynchronously, so the sound overlaps
