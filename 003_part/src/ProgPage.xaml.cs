@@ -91,7 +91,7 @@ namespace Шаблон
 
         private void Layer_2_MouseLeave(object sender, MouseEventArgs e)
         {
-            Mouse.OverrideCursor = Cursors.Arrow;
+            Mouse.OverrideCursor = null;
         }
 
         /// <summary>
