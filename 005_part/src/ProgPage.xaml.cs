@@ -29,8 +29,12 @@ namespace Шаблон
         /// </summary>
         SoundPlayer sp = new SoundPlayer();
         /// <summary>
+        /// Counts the misses, so that only the timer of the latest miss hides the panel.
+        /// </summary>
+        int try_n = 0;
+        /// <summary>
         /// Shown for a miss: reveals the "think again" panel and plays its sound. Each miss starts
-        /// its own timer, so an earlier timer may hide a panel shown by a later miss.
+        /// its own timer, and an earlier timer leaves the panel of a later miss shown.
         /// </summary>
         public void try_m()
         {
@@ -40,8 +44,9 @@ namespace Шаблон
             sp.Play();
             // The prompt is hidden after 3.5 seconds on a background thread; the change must go
             // through Dispatcher.Invoke because WPF elements may only be touched on the UI thread.
+            int n = ++try_n;
             Thread T = new Thread (() => {Thread.Sleep (3500);
-                        this.Dispatcher.Invoke (new ThreadStart (() => {try1.Visibility = Visibility.Hidden;}
+                        this.Dispatcher.Invoke (new ThreadStart (() => {if (n == try_n) try1.Visibility = Visibility.Hidden;}
                             ));});  
             T.Start ();
         }
