@@ -262,17 +262,17 @@ namespace Шаблон
             MainBrush = new SolidColorBrush(Color.FromArgb(255, 255, 255, 254));
         }
 
-        private void asddsf(object sender, MouseButtonEventArgs e)
+        private void Т_Оливковый1_MouseDown(object sender, MouseButtonEventArgs e)
         {
             MainBrush = new SolidColorBrush(Color.FromArgb(255, 255, 255,255));
         }
 
-        private void sdfgsdg(object sender, MouseButtonEventArgs e)
+        private void Х_Темносиний1_MouseDown(object sender, MouseButtonEventArgs e)
         {
             MainBrush = new SolidColorBrush(Color.FromArgb(255, 0, 0, 0));
         }
 
-        private void dsfgsrhd(object sender, MouseButtonEventArgs e)
+        private void Т_Травяной1_MouseDown(object sender, MouseButtonEventArgs e)
         {
             MainBrush = new SolidColorBrush(Color.FromArgb(255, 127, 127, 127));
         }
