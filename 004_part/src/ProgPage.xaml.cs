@@ -85,7 +85,7 @@ namespace Шаблон
             // being moved.
             if (e.GetPosition(ans24).X > 0 && e.GetPosition(ans24).Y > 0 && e.GetPosition(ans24).X < 133 && e.GetPosition(ans24).Y < 69)
             {
-                s14_Copy.Visibility = Visibility.Visible;
+                s24_Copy.Visibility = Visibility.Visible;
                 (e.Source as Canvas).Visibility = Visibility.Hidden;
             }
             else
@@ -169,7 +169,7 @@ namespace Шаблон
         /// </summary>
         void ch()
         {
-            if ((s14_Copy.Visibility == Visibility.Visible && s36_Copy.Visibility == Visibility.Visible)
+            if ((s24_Copy.Visibility == Visibility.Visible && s36_Copy.Visibility == Visibility.Visible)
                 && (s60_Copy.Visibility == Visibility.Visible))
             {
                 sp.Stream = Шаблон.Properties.Resources.BonusStar;
@@ -229,7 +229,7 @@ namespace Шаблон
         /// </summary>
         void autodrop()
         {
-            s14_Copy.Visibility = Visibility.Hidden;
+            s24_Copy.Visibility = Visibility.Hidden;
             s36_Copy.Visibility = Visibility.Hidden;
             s60_Copy.Visibility = Visibility.Hidden;
             экран_2.Visibility = Visibility.Hidden;
